@@ -99,7 +99,7 @@ public class P_Levels : GuiBMB<P_Levels>
             OnGameCompleted();
             
             BMBSingleton<GuiManager>.I.FadeOutAll();
-            BMBSingleton<GuiManager>.I.FadeInAShitTone(GuiBMB<P_ScoreScreen>.PT);
+            BMBSingleton<GuiManager>.I.FadeInAShitTone(GuiBMB<P_GameCompletedScreen>.PT);
         }
 
         UpdateAllLevelGui();

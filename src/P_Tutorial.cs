@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class P_Tutorial : GuiBMB<P_Tutorial>
+{
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class VehicleSelection : BMBSingleton<VehicleSelection>
+{
+	public GameObject SelectedVehicle;
+}
