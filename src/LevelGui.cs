@@ -12,6 +12,9 @@ public class LevelGui : MonoBehaviour
 	[SerializeField]
 	public float Star3Time;
 	
+	[HideInInspector]
+	public float DefaultStar2Time, DefaultStar3Time;
+	
 	[SerializeField]
 	public ParkingChecker.TypeOfParking ParkingType;
  	#endregion
@@ -102,6 +105,10 @@ public class LevelGui : MonoBehaviour
 		
 		// Cached before any tween changes the scale.
 		_defaultScale = transform.localScale;
+		
+		// Cached so each difficulty scales the thresholds set in the editor.
+		DefaultStar2Time = Star2Time;
+		DefaultStar3Time = Star3Time;
 	}
 	
 	public void UpdateGui()

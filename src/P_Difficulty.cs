@@ -21,9 +21,8 @@ public class P_Difficulty : GuiBMB<P_Difficulty>
 		SelectedDifficulty = Difficulty.Easy;
 		BMBSingleton<MinuteCounter>.I.canCount = true;
 		
-		// These multiply the stored field, so each repeated pick compounds the change.
-		BMBSingleton<P_Levels>.I.CurrentLevelGui.Star2Time *= 0.8f;
-		BMBSingleton<P_Levels>.I.CurrentLevelGui.Star3Time *= 0.8f;
+		BMBSingleton<P_Levels>.I.CurrentLevelGui.Star2Time = BMBSingleton<P_Levels>.I.CurrentLevelGui.DefaultStar2Time * 0.8f;
+		BMBSingleton<P_Levels>.I.CurrentLevelGui.Star3Time = BMBSingleton<P_Levels>.I.CurrentLevelGui.DefaultStar3Time * 0.8f;
 		BMBSingleton<P_Levels>.I.LoadSelectedLevel();
 		
 		BMBSingleton<GMWAnalytics>.I.Difficulty(Difficulty.Easy);
@@ -33,6 +32,8 @@ public class P_Difficulty : GuiBMB<P_Difficulty>
 	{
 		SelectedDifficulty = Difficulty.Medium;
 		BMBSingleton<MinuteCounter>.I.canCount = true;
+		BMBSingleton<P_Levels>.I.CurrentLevelGui.Star2Time = BMBSingleton<P_Levels>.I.CurrentLevelGui.DefaultStar2Time;
+		BMBSingleton<P_Levels>.I.CurrentLevelGui.Star3Time = BMBSingleton<P_Levels>.I.CurrentLevelGui.DefaultStar3Time;
 		BMBSingleton<P_Levels>.I.LoadSelectedLevel();
 		BMBSingleton<GMWAnalytics>.I.Difficulty(Difficulty.Medium);
 	}
@@ -43,8 +44,8 @@ public class P_Difficulty : GuiBMB<P_Difficulty>
 		BMBSingleton<MinuteCounter>.I.canCount = true;
 		
 		// Hard scales the thresholds up by a tenth, e.g. 50 becomes 55.
-		BMBSingleton<P_Levels>.I.CurrentLevelGui.Star2Time *= 1.1f;
-		BMBSingleton<P_Levels>.I.CurrentLevelGui.Star3Time *= 1.1f;
+		BMBSingleton<P_Levels>.I.CurrentLevelGui.Star2Time = BMBSingleton<P_Levels>.I.CurrentLevelGui.DefaultStar2Time * 1.1f;
+		BMBSingleton<P_Levels>.I.CurrentLevelGui.Star3Time = BMBSingleton<P_Levels>.I.CurrentLevelGui.DefaultStar3Time * 1.1f;
 		
 		BMBSingleton<GMWAnalytics>.I.Difficulty(Difficulty.Hard);
 		
@@ -57,6 +58,8 @@ public class P_Difficulty : GuiBMB<P_Difficulty>
 		BMBSingleton<GMWAnalytics>.I.Difficulty(Difficulty.Practise);
 		// Practice turns the counter off; the other modes turn it on.
 		BMBSingleton<MinuteCounter>.I.canCount = false;
+		BMBSingleton<P_Levels>.I.CurrentLevelGui.Star2Time = BMBSingleton<P_Levels>.I.CurrentLevelGui.DefaultStar2Time;
+		BMBSingleton<P_Levels>.I.CurrentLevelGui.Star3Time = BMBSingleton<P_Levels>.I.CurrentLevelGui.DefaultStar3Time;
 		BMBSingleton<P_Levels>.I.LoadSelectedLevel();
 	}
 }

@@ -74,11 +74,12 @@ public class P_Levels : GuiBMB<P_Levels>
     public int lastLevelPlayed = 1;
     
     /// <summary>
-    /// The stars go to the level that was just played, before the current count moves on.
+    /// The stars go to the level that was just played, before the current count moves on; a replay
+    /// keeps the better count.
     /// </summary>
     public void OnLevelComplete(int stars)
     {
-        CurrentLevelGui.Stars = stars;
+        CurrentLevelGui.Stars = Math.Max(CurrentLevelGui.Stars, stars);
         levelsPlayed++;
 		
 		// Unlocks the next level only when playing at the edge of progress; replays leave progress

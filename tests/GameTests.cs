@@ -106,9 +106,14 @@ public class GameTests
 		Assert.Same(vehicle, BMBSingleton<CamSmoothFollow>.I.target);
 		Assert.Equal(new Vector3(0, 2, 5), Camera.main.transform.position);
 
+		Run("P_HUD Levels", "1 OnClick", "P_Difficulty Easy", "P_HUD Levels", "1 OnClick", "P_Difficulty Hard");
+		Assert.Equal(22, level.Star2Time, 3);
+		Assert.Equal(11, level.Star3Time, 3);
+
 		Run("P_HUD Levels", "1 OnClick", "P_Difficulty Practice");
 		Assert.False(BMBSingleton<MinuteCounter>.I.canCount);
 		Assert.Equal(60, BMBSingleton<MinuteCounter>.I.timer);
+		Assert.Equal(20, level.Star2Time, 3);
 	}
 
 	[Fact]
@@ -119,7 +124,8 @@ public class GameTests
 		Assert.Equal(3, PlayerPrefs.GetInt("LevelStars1", 0));
 		Assert.Equal(2, PlayerPrefs.GetInt("CurrentLevelGui", 0));
 		Run("1 OnClick", "P_Difficulty Medium", "P_Levels OnLevelComplete 2");
-		Assert.Equal("Star copy,Star copy,StarGreyed", Stars("1"));
+		Assert.Equal("Star copy,Star copy,Star copy", Stars("1"));
+		Assert.Equal(3, PlayerPrefs.GetInt("LevelStars1", 0));
 		Assert.Equal(2, BMBSingleton<P_Levels>.I.LevelUnlockedCnt);
 		Run("2 OnClick", "P_Difficulty Medium", "P_Levels OnLevelComplete 1");
 		Assert.Equal("P_HUD", Shown());
