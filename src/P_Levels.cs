@@ -240,7 +240,7 @@ public class P_Levels : GuiBMB<P_Levels>
         BMBSingleton<GuiManager>.I.GoBack();
     }
 
-    public IEnumerator CR_ShowLoadingScreenAfterCompleted()
+    public IEnumerator CR_ShowRateUsScreenAfterCompleted()
     {
         // The one second wait lets the completion screen show before the rate prompt replaces it.
         yield return new WaitForSeconds(1);
@@ -261,7 +261,7 @@ public class P_Levels : GuiBMB<P_Levels>
 		if (levelsPlayed >= 3 && BMBSingleton<P_RateUsScreen>.I.hasBeenRated < 1)
 		{
 			BMBSingleton<ReferenceManager>.I.carControl.StopCar();
-			StartCoroutine(CR_ShowLoadingScreenAfterCompleted());
+			StartCoroutine(CR_ShowRateUsScreenAfterCompleted());
 		}
 	}
 	
