@@ -50,7 +50,7 @@ public class P_HighScores : GuiBMB<P_HighScores>
 
     private void GetSuccess(HighScore[] hs)
     {
-        DateTime now = System.DateTime.Now;
+        DateTime now = DateTime.Now;
         // Seconds are zero padded but hours and minutes are not, e.g. 9.5.07.
         _statusLabel.text = "Refreshed highscores at " + now.Hour + "." + now.Minute + "." + now.Second.ToString("00");
 
